@@ -8,6 +8,44 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
 	using System.Linq.Expressions;
 	using System.ComponentModel;
 	using System;
+	using System.Data.SqlServerCe;
+
+	public partial class TradeContext : System.Data.Linq.DataContext
+	{
+		
+		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
+		
+		// Built on a SqlCeConnection object: the string constructors of DataContext look for a
+		// SQL CE provider factory.
+		public TradeContext(string connection) : 
+				base(new SqlCeConnection(connection), mappingSource)
+		{
+		}
+		
+		public System.Data.Linq.Table<Details> Details
+		{
+			get
+			{
+				return this.GetTable<Details>();
+			}
+		}
+		
+		public System.Data.Linq.Table<NoCashDetails> NoCashDetails
+		{
+			get
+			{
+				return this.GetTable<NoCashDetails>();
+			}
+		}
+		
+		public System.Data.Linq.Table<Total> Total
+		{
+			get
+			{
+				return this.GetTable<Total>();
+			}
+		}
+	}
 
 	[global::System.Data.Linq.Mapping.TableAttribute()]
 	public class NoCashDetails : INotifyPropertyChanging, INotifyPropertyChanged
