@@ -274,11 +274,19 @@ namespace MimeMex.ReceiveTradeTask.Sqlce.Tests
             returned.Payment = 10;
             var cancelled = Item(1, 2, Time);
             cancelled.SellType = 9;
-            Save(sqlce, 1, new MT_CMD_A046 { Details = new[] { returned, cancelled } });
+            var both = Item(1, 3, Time);
+            both.Payment = 10;
+            both.SellType = 9;
+            Save(sqlce, 1, new MT_CMD_A046 { Details = new[] { returned, cancelled, both } });
+            var inReceipt = Item(2, 1, Time);
+            inReceipt.Payment = 10;
+            inReceipt.SellType = 9;
+            Save(sqlce, 2, Receipt(2, 3, new[] { inReceipt, Item(2, 2, Time) }));
 
             var trades = Output(sqlce, 1);
 
-            Assert.Equal(2, trades.Length);
+            Assert.Equal(2, Assert.Single(Output(sqlce, 2)).Details.Length);
+            Assert.Equal(3, trades.Length);
             foreach (var trade in trades)
             {
                 var item = Assert.Single(trade.Details);
@@ -286,7 +294,7 @@ namespace MimeMex.ReceiveTradeTask.Sqlce.Tests
                 Assert.Equal(item.SubNo + 1, trade.Total.SubNo);
                 Assert.Equal(3m, trade.Total.TotalSum);
             }
-            Assert.Equal(new[] { 9, 10 }, trades.Select(t => t.Total.SellType + t.Total.Payment).OrderBy(n => n));
+            Assert.Equal(new[] { 9, 10, 19 }, trades.Select(t => t.Total.SellType + t.Total.Payment).OrderBy(n => n));
         }
 
         [Fact]
