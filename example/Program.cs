@@ -54,7 +54,6 @@ namespace Example
                     Console.Error.WriteLine(line + ": " + ex.Message);
                 }
             }
-            Environment.Exit(0);
             return 0;
         }
 

@@ -55,9 +55,10 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
                 return;
             }
             // The purge thread and the database check start only when the component is in use. The
-            // thread is a foreground thread with no stop condition.
+            // thread has no stop condition, so it runs in the background and ends with the process.
             base.Init(file);
             Thread deleteData = new Thread(TimeDeleteTrades);
+            deleteData.IsBackground = true;
             deleteData.Start();
             CheckDB check = new CheckDB();
             check.Check();

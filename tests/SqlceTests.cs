@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.Data.SqlServerCe;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -136,12 +137,25 @@ namespace MimeMex.ReceiveTradeTask.Sqlce.Tests
         }
 
         [Fact]
-        public void InitWithDefaultSettingIsUsedAndRestoresMissingDatabase()
+        public void InitWithDefaultSettingIsUsedRestoresMissingDatabaseAndLetsHostExit()
         {
             var sqlce = Fresh();
 
             Assert.True(sqlce.Used);
             Assert.Equal(new long[] { 0, 0, 0 }, Rows());
+
+            // The example host returns from Main at the end of its input, with the purge thread started.
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppFolder, "Example.exe") + "\" \"" + NewConfig() + "\"") { UseShellExecute = false, RedirectStandardInput = true };
+            using (var host = Process.Start(start))
+            {
+                host.StandardInput.Close();
+                bool exited = host.WaitForExit(60000);
+                if (!exited)
+                    host.Kill();
+
+                Assert.True(exited);
+                Assert.Equal(0, host.ExitCode);
+            }
         }
 
         [Theory]
