@@ -24,12 +24,12 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
     [ExportMetadata("ModuleID", "FD6DDBAF-5C77-46E0-B43D-5A9BAA20621B")]
     public class Sqlce : AbstractDBComponent
     {
-        private ManualResetEvent _waitHandle;
+        private AutoResetEvent _waitHandle;
 
 
         public Sqlce()
         {
-            this._waitHandle = new ManualResetEvent(true);
+            this._waitHandle = new AutoResetEvent(true);
         }
 
 
@@ -90,8 +90,7 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             try
             {
                 // The event acts as a process-wide lock shared by save, output, delete and the
-                // purge thread. WaitOne followed by Reset is not atomic, so two threads released
-                // together can both enter.
+                // purge thread. WaitOne resets it as it lets one thread in, so only one enters.
                 this._waitHandle.WaitOne();
                 this._waitHandle.Reset();
                 
