@@ -68,9 +68,9 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             }
             catch (Exception ex)
             {
-                // A failed write is only logged here. The caller gets no exception and the page
-                // shows no error.
+                // A failed write is logged and passed on, so the caller knows nothing was saved.
                 DorvaRio.WriteLog(ex.Message, ex, LogLevel.Error);
+                throw;
             }
         }
 
