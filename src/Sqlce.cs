@@ -414,7 +414,8 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
         private MT_CMD_Data<MT_CMD_A046> GetScaleTrades(List<Details> details, List<NoCashDetails> nocashdetails, List<Total> totals)
         {
             List<MT_CMD_A046> trades = new List<MT_CMD_A046>();
-            List<Details> matched = new List<Details>();
+            // The items already output, so that none is output twice.
+            HashSet<Details> emitted = new HashSet<Details>();
             MT_CMD_Data<MT_CMD_A046> ret = new MT_CMD_Data<MT_CMD_A046>();
             foreach (var total in totals)
             {
@@ -442,7 +443,7 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
                     {
                         MT_CMD_A046 trade = new MT_CMD_A046();
                         trade.Details = GetTradeDetail(detail);
-                        matched.AddRange(detail);
+                        emitted.UnionWith(detail);
                         trade.NoCashDetails = GetNoCashDetail(nocash);
                         trade.Total = GetTotal(total);
                         // A receipt made only of non-cash payments has no items. In that case
@@ -460,7 +461,7 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
                     {
                         MT_CMD_A046 trade = new MT_CMD_A046();
                         trade.Details = GetTradeDetail(otherDetail);
-                        matched.AddRange(otherDetail);
+                        emitted.UnionWith(otherDetail);
                         trade.NoCashDetails = GetNoCashDetail(nocash);
                         trade.Total = GetTotal(total);
                         if (trade.Details.Length > 0)
@@ -484,7 +485,7 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             #region 处理退货但不退款的商品
             // Items with these payment codes are exported as standalone one-item trades with a
             // synthetic total built from the item itself, unless a matched receipt above holds them.
-            var d10 = details.Where(detail => !matched.Contains(detail) && (detail.Payment == 10 || detail.Payment == 11 || detail.Payment == 2 || detail.Payment == 3 || detail.Payment == 4 || detail.Payment == 13)).ToList();
+            var d10 = details.Where(detail => !emitted.Contains(detail) && (detail.Payment == 10 || detail.Payment == 11 || detail.Payment == 2 || detail.Payment == 3 || detail.Payment == 4 || detail.Payment == 13)).ToList();
             foreach (var item in d10)
             {
                 MT_CMD_A046 trade = new MT_CMD_A046();
@@ -500,7 +501,8 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             #region 处理整单取消的商品
             // Items with SellType 9 also get standalone trades, unless a matched receipt or the
             // payment filter above has already emitted them.
-            var d9 = details.Where(detail => detail.SellType == 9 && !matched.Contains(detail) && !d10.Contains(detail)).ToList();
+            emitted.UnionWith(d10);
+            var d9 = details.Where(detail => detail.SellType == 9 && !emitted.Contains(detail)).ToList();
             foreach (var item in d9)
             {
                 MT_CMD_A046 trade = new MT_CMD_A046();
