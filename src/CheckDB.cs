@@ -30,14 +30,14 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
            System.Text.RegularExpressions.RegexOptions.Singleline);
                 if (regex.IsMatch(updateDb))
                 {
-                    var g = regex.Matches(updateDb);
-                    foreach (var y in g)
+                    var matches = regex.Matches(updateDb);
+                    foreach (System.Text.RegularExpressions.Match match in matches)
                     {
                         // A version number that appears twice keeps the later block's SQL.
-                        if (updates.ContainsKey(Convert.ToInt32(((System.Text.RegularExpressions.Match)y).Groups[2].Value)) == false)
-                            updates.Add(Convert.ToInt32(((System.Text.RegularExpressions.Match)y).Groups[2].Value), ((System.Text.RegularExpressions.Match)y).Groups[3].Value);
+                        if (updates.ContainsKey(Convert.ToInt32(match.Groups[2].Value)) == false)
+                            updates.Add(Convert.ToInt32(match.Groups[2].Value), match.Groups[3].Value);
                         else
-                            updates[Convert.ToInt32(((System.Text.RegularExpressions.Match)y).Groups[2].Value)] = ((System.Text.RegularExpressions.Match)y).Groups[3].Value;
+                            updates[Convert.ToInt32(match.Groups[2].Value)] = match.Groups[3].Value;
                     }
                 }
 
