@@ -27,9 +27,8 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
         /// </summary>
         private string GetConnectionString()
         {
-            String sDBPathFile1 = System.IO.Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Database\\Trade.sdf");
-            string strSplit = "Data Source" + " = " + sDBPathFile1;
-            return strSplit;
+            string dbFile = System.IO.Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Database\\Trade.sdf");
+            return "Data Source = " + dbFile;
         }
 
         public override void Init(string file)
@@ -45,11 +44,10 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
         {
             // This path must stay the same as the one in GetConnectionString, because the box
             // shows the file that the test button opens.
-            string sDBPathFile1 = System.IO.Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Database\\Trade.sdf");
-            txtDatabase.Text = sDBPathFile1;
+            txtDatabase.Text = System.IO.Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Database\\Trade.sdf");
 
-            SqlCeSettings SqlSettings = ConfigManager.ReadConfig<SqlCeSettings>(ConfigFile);
-            numDataSaveDays.Value = SqlSettings.DataSaveDays;
+            SqlCeSettings settings = ConfigManager.ReadConfig<SqlCeSettings>(ConfigFile);
+            numDataSaveDays.Value = settings.DataSaveDays;
         }
 
         public override void SaveSettings()
