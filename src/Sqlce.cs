@@ -419,67 +419,63 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             MT_CMD_Data<MT_CMD_A046> ret = new MT_CMD_Data<MT_CMD_A046>();
             foreach (var total in totals)
             {
-                List<Details> detail;
-                int nocashPayCount;
+                // Line items belong to this receipt when the ticket number matches and their
+                // print time equals the receipt's trade time exactly.
+                List<Details> detail = details.Where(d => d.TicketNo == total.TicketNo && d.PrintTime == total.TradeTime).ToList();
+                // The fallback window runs from three days before the receipt's trade time up
+                // to that time. It matches items by their own trade time instead of their
+                // print time.
+                DateTime start = total.TradeTime.AddDays(-3);
+                DateTime end = total.TradeTime;
+                var otherDetail = details.Where(d => d.TicketNo == total.TicketNo && d.TradeTime >= start && d.TradeTime <= end).ToList();
+                var nocash = nocashdetails.Where(d => d.TicketNo == total.TicketNo && d.TradeTime == total.TradeTime).ToList();
+                // Several rows with the same SubNo count as one payment sub-record, so a
+                // payment split over rows is not counted twice.
+                int nocashPayCount = nocash.GroupBy(o => o.SubNo).Count();
+                // A receipt counts as complete only when its line items plus its distinct
+                // non-cash payment sub-numbers equal SubNo - 1. For example, a receipt with
+                // SubNo 5 needs 4 records, such as 3 items and 1 payment. The receipt itself
+                // is taken to be the last sub-record.
+                if (nocashPayCount + detail.Count == (total.SubNo - 1))
                 {
-                    // Line items belong to this receipt when the ticket number matches and their
-                    // print time equals the receipt's trade time exactly.
-                    detail = details.Select(d => d).Where(d => d.TicketNo == total.TicketNo && d.PrintTime == total.TradeTime).ToList();
-                    // The fallback window runs from three days before the receipt's trade time up
-                    // to that time. It matches items by their own trade time instead of their
-                    // print time.
-                    DateTime start = total.TradeTime.AddDays(-3);
-                    DateTime end = total.TradeTime;
-                    var otherDetail = details.Select(d => d).Where(d => d.TicketNo == total.TicketNo && d.TradeTime >= start && d.TradeTime <= end).ToList();
-                    var nocash = nocashdetails.Select(d => d).Where(d => d.TicketNo == total.TicketNo && d.TradeTime == total.TradeTime).ToList();
-                    // Several rows with the same SubNo count as one payment sub-record, so a
-                    // payment split over rows is not counted twice.
-                    nocashPayCount = nocash.GroupBy(o => o.SubNo).Count();
-                    // A receipt counts as complete only when its line items plus its distinct
-                    // non-cash payment sub-numbers equal SubNo - 1. For example, a receipt with
-                    // SubNo 5 needs 4 records, such as 3 items and 1 payment. The receipt itself
-                    // is taken to be the last sub-record.
-                    if (nocashPayCount + detail.Count == (total.SubNo - 1))
+                    MT_CMD_A046 trade = new MT_CMD_A046();
+                    trade.Details = GetTradeDetail(detail);
+                    emitted.UnionWith(detail);
+                    trade.NoCashDetails = GetNoCashDetail(nocash);
+                    trade.Total = GetTotal(total);
+                    // A receipt made only of non-cash payments has no items. In that case
+                    // TicketNo, ScaleNo and Payment are left unset on the trade.
+                    if (trade.Details.Length > 0)
                     {
-                        MT_CMD_A046 trade = new MT_CMD_A046();
-                        trade.Details = GetTradeDetail(detail);
-                        emitted.UnionWith(detail);
-                        trade.NoCashDetails = GetNoCashDetail(nocash);
-                        trade.Total = GetTotal(total);
-                        // A receipt made only of non-cash payments has no items. In that case
-                        // TicketNo, ScaleNo and Payment are left unset on the trade.
-                        if (trade.Details.Length > 0)
-                        {
-                            trade.TicketNo = trade.Details[0].TicketNo;
-                            trade.ScaleNo = trade.Details[0].ScaleNo;
-                            trade.Payment = trade.Details[0].Payment;
-                        }
-                        trades.Add(trade);
-                        continue;
+                        trade.TicketNo = trade.Details[0].TicketNo;
+                        trade.ScaleNo = trade.Details[0].ScaleNo;
+                        trade.Payment = trade.Details[0].Payment;
                     }
-                    else if (nocashPayCount + otherDetail.Count == (total.SubNo - 1))
+                    trades.Add(trade);
+                    continue;
+                }
+                else if (nocashPayCount + otherDetail.Count == (total.SubNo - 1))
+                {
+                    MT_CMD_A046 trade = new MT_CMD_A046();
+                    trade.Details = GetTradeDetail(otherDetail);
+                    emitted.UnionWith(otherDetail);
+                    trade.NoCashDetails = GetNoCashDetail(nocash);
+                    trade.Total = GetTotal(total);
+                    if (trade.Details.Length > 0)
                     {
-                        MT_CMD_A046 trade = new MT_CMD_A046();
-                        trade.Details = GetTradeDetail(otherDetail);
-                        emitted.UnionWith(otherDetail);
-                        trade.NoCashDetails = GetNoCashDetail(nocash);
-                        trade.Total = GetTotal(total);
-                        if (trade.Details.Length > 0)
-                        {
-                            trade.TicketNo = trade.Details[0].TicketNo;
-                            trade.ScaleNo = trade.Details[0].ScaleNo;
-                            trade.Payment = trade.Details[0].Payment;
-                        }
-                        trades.Add(trade);
-                        continue;
+                        trade.TicketNo = trade.Details[0].TicketNo;
+                        trade.ScaleNo = trade.Details[0].ScaleNo;
+                        trade.Payment = trade.Details[0].Payment;
                     }
-                    else
-                    {
-                        // Incomplete receipts are skipped and their rows stay in the database.
-                        // They are tried again on the next export until they complete or the
-                        // nightly purge removes them.
-                        continue;
-                    }
+                    trades.Add(trade);
+                    continue;
+                }
+                else
+                {
+                    // Incomplete receipts are skipped and their rows stay in the database.
+                    // They are tried again on the next export until they complete or the
+                    // nightly purge removes them.
+                    continue;
                 }
             }
             #region 处理退货但不退款的商品
