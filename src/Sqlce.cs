@@ -481,8 +481,8 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             #region 处理退货但不退款的商品
             // Items with these payment codes are exported as standalone one-item trades with a
             // synthetic total built from the item itself, unless a matched receipt above holds them.
-            var d10 = details.Where(detail => !emitted.Contains(detail) && (detail.Payment == 10 || detail.Payment == 11 || detail.Payment == 2 || detail.Payment == 3 || detail.Payment == 4 || detail.Payment == 13)).ToList();
-            foreach (var item in d10)
+            var returnedItems = details.Where(detail => !emitted.Contains(detail) && (detail.Payment == 10 || detail.Payment == 11 || detail.Payment == 2 || detail.Payment == 3 || detail.Payment == 4 || detail.Payment == 13)).ToList();
+            foreach (var item in returnedItems)
             {
                 MT_CMD_A046 trade = new MT_CMD_A046();
                 trade.Details = GetTradeDetail(new List<Details> { item });
@@ -497,9 +497,9 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             #region 处理整单取消的商品
             // Items with SellType 9 also get standalone trades, unless a matched receipt or the
             // payment filter above has already emitted them.
-            emitted.UnionWith(d10);
-            var d9 = details.Where(detail => detail.SellType == 9 && !emitted.Contains(detail)).ToList();
-            foreach (var item in d9)
+            emitted.UnionWith(returnedItems);
+            var cancelledItems = details.Where(detail => detail.SellType == 9 && !emitted.Contains(detail)).ToList();
+            foreach (var item in cancelledItems)
             {
                 MT_CMD_A046 trade = new MT_CMD_A046();
                 trade.Details = GetTradeDetail(new List<Details> { item });
