@@ -92,7 +92,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
                 // The event acts as a process-wide lock shared by save, output, delete and the
                 // purge thread. WaitOne resets it as it lets one thread in, so only one enters.
                 this._waitHandle.WaitOne();
-                this._waitHandle.Reset();
                 
                 if (data.Details != null && data.Details.Length > 0)
                 {
@@ -146,7 +145,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             try
             {
                 this._waitHandle.WaitOne();
-                this._waitHandle.Reset();
 
                 using (TradeContext context = new TradeContext(GetConnectionString()))
                 {
@@ -188,7 +186,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             try
             {
                 this._waitHandle.WaitOne();
-                this._waitHandle.Reset();
 
                 // A null scale or null trades is treated as nothing to delete and reports success.
                 if (scale == null)
@@ -278,7 +275,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             try
             {
                 this._waitHandle.WaitOne();
-                this._waitHandle.Reset();
 
 
                 // All scales are loaded in one query per table and then split per scale in memory,
@@ -342,7 +338,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
             try
             {
                 this._waitHandle.WaitOne();
-                this._waitHandle.Reset();
 
                 if (trades == null)
                 {
@@ -907,7 +902,6 @@ namespace MimeMex.ReceiveTradeTask.Sqlce
                     try
                     {
                         this._waitHandle.WaitOne();
-                        this._waitHandle.Reset();
 
                         // The retention setting is reread on every run, so a change to
                         // DataSaveDays takes effect without a restart.
